@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class Doors : MonoBehaviour 
+{
+	/// <summary>
+	/// Each door slides 1.5 units, taking about 1/4 s at speed 4.
+	/// </summary>
+	private const float _offset = 1.5f;
+	private const float _speed = 4f;
+
+	public GameObject LeftDoor; 
+	public GameObject RightDoor;
+
+	public AudioClip Open;
+	public AudioClip Close;
+
+	private Vector3 _d1DefaultPos;
+	private Vector3 _d2DefaultPos;
+
+	private float _t;
+	private float _dt;
+
+	private AudioSource _audioSrc;
+	
+	void Start() 
+	{
+		_d1DefaultPos = LeftDoor.transform.position;
+		_d2DefaultPos = RightDoor.transform.position;
+
+		_t = 0.0f;
+
+		_audioSrc = GetComponent<AudioSource>();
+	}
+
+	void Update() 
+	{
+		// _dt is +1 while opening, -1 while closing and 0 at rest; _t goes from 0 (closed) to 1
+		// (open).
+		_t += _dt * Time.deltaTime * _speed;
+
+		// The last frame is clamped without being drawn, so a door can stop slightly short of
+		// fully open or closed.
+		if (_t > 1.0f) 
+		{
+			_t = 1.0f;
+			_dt = 0.0f;
+		}
+		else if (_t < 0.0f) 
+		{
+			_t = 0.0f;
+			_dt = 0.0f;
+		}
+		else if (_dt != 0.0f) 
+		{	
+			LeftDoor.transform.position = Vector3.Lerp(_d1DefaultPos, _d1DefaultPos + LeftDoor.transform.right * _offset, _t);
+			// Both doors slide along the left door's right axis, in opposite directions.
+			RightDoor.transform.position = Vector3.Lerp(_d2DefaultPos, _d2DefaultPos - LeftDoor.transform.right * _offset, _t); 
+		}
+	}
+
+	void OnTriggerEnter(Collider collider) 
+	{
+		_dt = 1f;
+		_audioSrc.PlayOneShot(Open);
+		GameObject.Find("ProgressBar").GetComponent<ProgressBar>().Set(0.5f);
+	}
+
+	void OnTriggerExit(Collider collider) 
+	{
+		_dt = -1f;
+		_audioSrc.PlayOneShot(Close);
+		GameObject.Find("ProgressBar").GetComponent<ProgressBar>().Set(0.8f);
+	}
+}
