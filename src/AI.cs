@@ -614,8 +614,6 @@ public class AI : MonoBehaviour
                 return false;
             }
         case "Synthesize food":
-            // With under 2 electricity a fatal outcome can still be followed by B16, because that
-            // phrase is said on every path.
             if (Electricity < 2) 
 			{
                 Oxygen--;
@@ -631,9 +629,8 @@ public class AI : MonoBehaviour
 			else 
 			{
                 Supply += 2;
+                Say("B16");
             }
-
-            Say("B16");
             return true;
         case "Start drone diagnostics":
             if (Electricity >= 1) 

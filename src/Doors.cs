@@ -38,8 +38,14 @@ public class Doors : MonoBehaviour
 		// (open).
 		_t += _dt * Time.deltaTime * _speed;
 
-		// The last frame is clamped without being drawn, so a door can stop slightly short of
-		// fully open or closed.
+		// Lerp clamps _t, so the frame that passes 1 or 0 draws the doors fully open or shut.
+		if (_dt != 0.0f) 
+		{	
+			LeftDoor.transform.position = Vector3.Lerp(_d1DefaultPos, _d1DefaultPos + LeftDoor.transform.right * _offset, _t);
+			// Both doors slide along the left door's right axis, in opposite directions.
+			RightDoor.transform.position = Vector3.Lerp(_d2DefaultPos, _d2DefaultPos - LeftDoor.transform.right * _offset, _t); 
+		}
+
 		if (_t > 1.0f) 
 		{
 			_t = 1.0f;
@@ -49,12 +55,6 @@ public class Doors : MonoBehaviour
 		{
 			_t = 0.0f;
 			_dt = 0.0f;
-		}
-		else if (_dt != 0.0f) 
-		{	
-			LeftDoor.transform.position = Vector3.Lerp(_d1DefaultPos, _d1DefaultPos + LeftDoor.transform.right * _offset, _t);
-			// Both doors slide along the left door's right axis, in opposite directions.
-			RightDoor.transform.position = Vector3.Lerp(_d2DefaultPos, _d2DefaultPos - LeftDoor.transform.right * _offset, _t); 
 		}
 	}
 
