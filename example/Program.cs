@@ -160,11 +160,12 @@ public static class Program
 	/// </summary>
 	private static void BuildShip()
 	{
+		var subtitles = new GameObject("Subtitles");
+		subtitles.AddComponent<GUIText>();
+		subtitles.AddComponent<Subtitles>();
 		var ai = new GameObject("AI");
 		ai.AddComponent<AudioSource>();
-		ai.AddComponent<AI>().SubtitlesObject = new GameObject("Subtitles");
-		ai.GetComponent<AI>().SubtitlesObject.AddComponent<GUIText>();
-		ai.GetComponent<AI>().SubtitlesObject.AddComponent<Subtitles>();
+		ai.AddComponent<AI>().SubtitlesObject = subtitles;
 		new GameObject("Choices").AddComponent<GUIText>();
 
 		var gameOverText = new GameObject("GameOverText").AddComponent<GUIText>();
