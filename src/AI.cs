@@ -35,7 +35,7 @@ public class AI : MonoBehaviour
 	public bool Biomass = false;
 	public bool Biomass_trigger = false;
 	public bool Repair = false ;
-	public bool PlantSexist = false ; 
+	public bool PlantsExist = false ; 
 
 	private Color _goodColor = new Color(0f, 1f, 0f, 0.3f);
 	private Color _mediumColor = new Color(1f, 1f, 0f, 0.3f);
@@ -107,7 +107,7 @@ public class AI : MonoBehaviour
 		Biomass = false;
 		Biomass_trigger = false;
 		Repair = false;
-		PlantSexist = false;
+		PlantsExist = false;
 
 		UpdateIcons();
 
@@ -423,14 +423,14 @@ public class AI : MonoBehaviour
             Oxygen += 1;
             Say("B3");
             ShowObjectsWithTag("Plants");
-            PlantSexist = true;
+            PlantsExist = true;
             return true;
         case "Utilize plants":
-            if (PlantSexist) 
+            if (PlantsExist) 
 			{
                 Oxygen -= 1;
                 Filth += 1;
-                PlantSexist = false;
+                PlantsExist = false;
                 HideObjectsWithTag("Plants");
                 // Oxygen below zero is the death condition used in every branch; reaching exactly
                 // 0 is still allowed.
@@ -451,7 +451,7 @@ public class AI : MonoBehaviour
             return true;
         case "Let herbivores out":
             Supply += 1;
-            if (PlantSexist) 
+            if (PlantsExist) 
 			{
                 Oxygen -= 1;
                 Say("B6");
@@ -739,7 +739,7 @@ public class AI : MonoBehaviour
 		GGameStats.Biomass = Biomass;
 		GGameStats.Biomass_trigger = Biomass_trigger;
 		GGameStats.Repair = Repair;
-		GGameStats.PlantSexist = PlantSexist;
+		GGameStats.PlantsExist = PlantsExist;
 
 		_fader.FadeToScene("gameover");
 	}

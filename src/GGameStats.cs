@@ -15,7 +15,7 @@ public static class GGameStats
 	public static bool Biomass;
 	public static bool Biomass_trigger;
 	public static bool Repair;
-	public static bool PlantSexist;
+	public static bool PlantsExist;
 
 	public static bool IsFirstRun = true;
 }
