@@ -745,16 +745,16 @@ public class AI : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// s is in seconds. The phrase starts 1.5 s before the countdown ends; with s = 5 it is delayed
+	/// The phrase starts 1.5 s before the countdown of that many seconds ends; with 5 it is delayed
 	/// 3.5 s. Turning off the player object stops further movement.
 	/// </summary>
-	public void ShowDelayedEnding(string phrase, int s)
+	public void ShowDelayedEnding(string phrase, int seconds)
 	{
 		GameObject.Find("Player").SetActive(false);
         _gameOverText.enabled = true;
         
-        Say(phrase, s - 1.5f);
-		_timeToEnding = s;
+        Say(phrase, seconds - 1.5f);
+		_timeToEnding = seconds;
 		GGameStats.IsFirstRun = false;
 	}
 }
