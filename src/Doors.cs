@@ -18,7 +18,7 @@ public class Doors : MonoBehaviour
 	private Vector3 _d2DefaultPos;
 
 	private float _t;
-	private float _dt;
+	private float _direction;
 
 	private AudioSource _audioSrc;
 	
@@ -34,12 +34,12 @@ public class Doors : MonoBehaviour
 
 	void Update() 
 	{
-		// _dt is +1 while opening, -1 while closing and 0 at rest; _t goes from 0 (closed) to 1
-		// (open).
-		_t += _dt * Time.deltaTime * _speed;
+		// _direction is +1 while opening, -1 while closing and 0 at rest; _t goes from 0 (closed)
+		// to 1 (open).
+		_t += _direction * Time.deltaTime * _speed;
 
 		// Lerp clamps _t, so the frame that passes 1 or 0 draws the doors fully open or shut.
-		if (_dt != 0.0f) 
+		if (_direction != 0.0f) 
 		{	
 			LeftDoor.transform.position = Vector3.Lerp(_d1DefaultPos, _d1DefaultPos + LeftDoor.transform.right * _offset, _t);
 			// Both doors slide along the left door's right axis, in opposite directions.
@@ -49,25 +49,25 @@ public class Doors : MonoBehaviour
 		if (_t > 1.0f) 
 		{
 			_t = 1.0f;
-			_dt = 0.0f;
+			_direction = 0.0f;
 		}
 		else if (_t < 0.0f) 
 		{
 			_t = 0.0f;
-			_dt = 0.0f;
+			_direction = 0.0f;
 		}
 	}
 
 	void OnTriggerEnter(Collider collider) 
 	{
-		_dt = 1f;
+		_direction = 1f;
 		_audioSrc.PlayOneShot(Open);
 		GameObject.Find("ProgressBar").GetComponent<ProgressBar>().Set(0.5f);
 	}
 
 	void OnTriggerExit(Collider collider) 
 	{
-		_dt = -1f;
+		_direction = -1f;
 		_audioSrc.PlayOneShot(Close);
 		GameObject.Find("ProgressBar").GetComponent<ProgressBar>().Set(0.8f);
 	}
