@@ -14,8 +14,8 @@ public class Doors : MonoBehaviour
 	public AudioClip Open;
 	public AudioClip Close;
 
-	private Vector3 _d1DefaultPos;
-	private Vector3 _d2DefaultPos;
+	private Vector3 _leftDoorDefaultPos;
+	private Vector3 _rightDoorDefaultPos;
 
 	private float _t;
 	private float _direction;
@@ -24,8 +24,8 @@ public class Doors : MonoBehaviour
 	
 	void Start() 
 	{
-		_d1DefaultPos = LeftDoor.transform.position;
-		_d2DefaultPos = RightDoor.transform.position;
+		_leftDoorDefaultPos = LeftDoor.transform.position;
+		_rightDoorDefaultPos = RightDoor.transform.position;
 
 		_t = 0.0f;
 
@@ -41,9 +41,9 @@ public class Doors : MonoBehaviour
 		// Lerp clamps _t, so the frame that passes 1 or 0 draws the doors fully open or shut.
 		if (_direction != 0.0f) 
 		{	
-			LeftDoor.transform.position = Vector3.Lerp(_d1DefaultPos, _d1DefaultPos + LeftDoor.transform.right * _offset, _t);
+			LeftDoor.transform.position = Vector3.Lerp(_leftDoorDefaultPos, _leftDoorDefaultPos + LeftDoor.transform.right * _offset, _t);
 			// Both doors slide along the left door's right axis, in opposite directions.
-			RightDoor.transform.position = Vector3.Lerp(_d2DefaultPos, _d2DefaultPos - LeftDoor.transform.right * _offset, _t); 
+			RightDoor.transform.position = Vector3.Lerp(_rightDoorDefaultPos, _rightDoorDefaultPos - LeftDoor.transform.right * _offset, _t); 
 		}
 
 		if (_t > 1.0f) 
